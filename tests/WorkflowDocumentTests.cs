@@ -32,7 +32,8 @@ namespace GALRALIX.XBPM.Design.Wpf.Tests
         [Fact]
         public void DefinitionGivesEachNodeItsPlaceAndTargets()
         {
-            XmlNode activities = Load(Pdl).SelectSingleNode("process//activities");
+            XmlDocument pdlDoc = Load(Pdl);
+            XmlNode activities = pdlDoc.SelectSingleNode("process//activities");
             List<string> read = new List<string>();
             foreach (XmlNode activity in activities.ChildNodes)
             {
@@ -56,7 +57,7 @@ namespace GALRALIX.XBPM.Design.Wpf.Tests
                 "decision Check 110,260 Fork|Review#2",
                 "parallel Fork 90,380 Finish",
                 "end Finish 110,520 " }, read);
-            Assert.Equal("Finish", Utility.FindEndStateName(Load(Pdl)));
+            Assert.Equal("Finish", Utility.FindEndStateName(pdlDoc));
         }
 
         [Fact]
