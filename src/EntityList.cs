@@ -19,8 +19,8 @@ namespace GALRALIX.XBPM.Design.Wpf
             //必须都用大写进行判断
             if (_HashList.ContainsKey(param.Name.ToUpper()))
             {
+                _ArrList.Remove(_HashList[param.Name.ToUpper()]);
                 _HashList.Remove(param.Name.ToUpper());
-                _ArrList.Remove(param);             
             }
             // Keys are upper-cased so names match regardless of case. Adding a name that is
             // already present first drops the stored key, so Hashtable.Add never throws on a

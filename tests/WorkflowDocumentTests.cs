@@ -104,6 +104,20 @@ namespace GALRALIX.XBPM.Design.Wpf.Tests
         }
 
         [Fact]
+        public void AddingAKnownNameReplacesTheStoredEntity()
+        {
+            EntityList list = new EntityList();
+            list.Add(new Entity("Begin"));
+            Entity again = new Entity("BEGIN");
+
+            list.Add(again);
+
+            Assert.Equal(1, list.Count);
+            Assert.Same(again, list[0]);
+            Assert.Same(again, list["begin"]);
+        }
+
+        [Fact]
         public void DetailItemWithoutNameOrResultIsSkipped()
         {
             string ins = "<instance><detail><item result='init'/><item name='Begin'/>" +
