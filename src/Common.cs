@@ -384,7 +384,7 @@ namespace GALRALIX.XBPM.Design.Wpf
             {
                 col = 1;
             }
-            int rows = (int)Math.Ceiling((double)times / (double)col);
+            int rows = (int)Math.Ceiling((double)times / col);
             y = (rows - 1) * 16;
             int ncol = times % col;
             // A remainder of zero means the icon ends a full row, so it takes the last column.

@@ -14,8 +14,8 @@ namespace GALRALIX.XBPM.Design.Wpf
         public DecisionNode()
         {
             // These match the size OnRender sets when Count is 0: 80 high and 60 wide.
-            MinHeight = (double)80;
-            MinWidth = (double)60;
+            MinHeight = 80;
+            MinWidth = 60;
         }
 
         #region IStateNode 成员
@@ -55,19 +55,19 @@ namespace GALRALIX.XBPM.Design.Wpf
 
         protected override void OnRender(DrawingContext dc)
         {
-            Height = (double)80;
+            Height = 80;
             // The size is recomputed from Count on every render, so a change to Count shows on the
             // next render. Each extra branch adds 12 of width: Count 3 gives 96.
-            Width = (double)(Count * 12 + 60);
+            Width = Count * 12 + 60;
             base.OnRender(dc);
 
             
             //画矩形
             dc.DrawRectangle(Brushes.Transparent , Common.StateBorderPen, new Rect(0, 0, Width, Height));
             //画竖线，并标识箭头
-            dc.DrawLine(Common.InnerConnectPen, new Point(Width / 2, 0), new Point(Width / 2, (double)19));
+            dc.DrawLine(Common.InnerConnectPen, new Point(Width / 2, 0), new Point(Width / 2, 19));
             RectangleGeometry arrow = new RectangleGeometry();
-            arrow.Rect = new Rect(Width / 2, (double)7, 5, 5);
+            arrow.Rect = new Rect(Width / 2, 7, 5, 5);
             // A 5 by 5 square turned 45 degrees about its top-left corner becomes a diamond
             // hanging from that point, which serves as the arrowhead.
             arrow.Transform = new RotateTransform(45.0, arrow.Rect.X, arrow.Rect.Y);
@@ -109,7 +109,7 @@ namespace GALRALIX.XBPM.Design.Wpf
 
 
             //绘制标识
-            dc.DrawImage(Common.IconDecisionNode, new Rect((Width - 45) / 2, (double)19, 45, 44));
+            dc.DrawImage(Common.IconDecisionNode, new Rect((Width - 45) / 2, 19, 45, 44));
 
             // With no run results, no pass counts are painted.
             if (InstanceResults.Count > 0)

@@ -45,7 +45,7 @@ namespace GALRALIX.XBPM.Design.Wpf
                     // Each branch gets an equal slot of the full width, and its line runs through
                     // the slot's centre. With Width 120 and 3 branches the slots are 40 wide and
                     // the lines fall at x 20, 60 and 100, between the bars at y 19 and Height-19.
-                    double wid = (Width) / Controls.Count;
+                    double wid = Width / Controls.Count;
                     for (int i = 0; i < cnt; i++)
                     {
                         double x = wid / 2 + i * wid;
