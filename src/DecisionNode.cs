@@ -76,16 +76,16 @@ namespace GALRALIX.XBPM.Design.Wpf
             //数量大于0时，等分分配，并绘制分支连线
             if (this.Count > 0)
             {
-                Double gongWid = Width - 10;
+                Double mainStrokeWidth = Width - 10;
                 // Branches share the width minus a 5 margin on each side. With Width 96 and Count
                 // 3 each slot is about 28.67, and the branches land at x 19.33, 48 and 76.67.
-                Double width1 = gongWid / Count;
+                Double mainspan = mainStrokeWidth / Count;
                 Double y1 = 30;
 
                 //向下的箭头线
                 for (int i = 0; i < this.Count; i++)
                 {
-                    Double x1 = 5 + width1 / 2 + i * width1;
+                    Double x1 = 5 + mainspan / 2 + i * mainspan;
                     // Each branch leaves the centre at y 30 and runs diagonally to its slot at
                     // Height-20. The second loop continues it straight down, with an arrowhead at
                     // Height-13.
@@ -95,7 +95,7 @@ namespace GALRALIX.XBPM.Design.Wpf
                 //向上的线
                 for (int i = 0; i < this.Count; i++)
                 {
-                    Double x1 = 5 + width1 / 2 + i * width1;
+                    Double x1 = 5 + mainspan / 2 + i * mainspan;
                     dc.DrawLine(Common.InnerConnectPen, new Point(x1, Height - 20), new Point(x1, Height));
 
                     RectangleGeometry arrow1 = new RectangleGeometry();
@@ -115,23 +115,23 @@ namespace GALRALIX.XBPM.Design.Wpf
             if (InstanceResults.Count > 0)
             {
 
-                int cntIn_N = 0;
-                int cntOut_N = 0;
+                int inCount = 0;
+                int outCount = 0;
                 for (int i = 0; i < InstanceResults.Count; i++)
                 {
                     // Only "init" and "fina" entries are counted, in any case; other strings are
                     // ignored. A null entry throws.
                     if (InstanceResults[i].ToLower() == "init")
                     {
-                        cntIn_N++;
+                        inCount++;
                     }
                     if (InstanceResults[i].ToLower() == "fina")
                     {
-                        cntOut_N++;
+                        outCount++;
                     }
                 }
-                Common.OnPaintIn(dc, cntIn_N);
-                Common.OnPaintOut(dc, new Size(Width, Height), cntOut_N);
+                Common.OnPaintIn(dc, inCount);
+                Common.OnPaintOut(dc, new Size(Width, Height), outCount);
             }
         }
     }

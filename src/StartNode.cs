@@ -48,23 +48,23 @@ namespace GALRALIX.XBPM.Design.Wpf
             if (InstanceResults.Count > 0)
             {
 
-                int cntIn_N = 0;
-                int cntOut_N = 0;
+                int inCount = 0;
+                int outCount = 0;
                 for (int i = 0; i < InstanceResults.Count; i++)
                 {
                     // "init" and "fina" entries, in any case, are tallied separately and handed to
                     // the in and out painters. Other entries are ignored, and a null entry throws.
                     if (InstanceResults[i].ToLower() == "init")
                     {
-                        cntIn_N++;
+                        inCount++;
                     }
                     if (InstanceResults[i].ToLower() == "fina")
                     {
-                        cntOut_N++;
+                        outCount++;
                     }
                 }
-                Common.OnPaintIn(dc, cntIn_N);
-                Common.OnPaintOut(dc, new Size(Width, Height), cntOut_N);
+                Common.OnPaintIn(dc, inCount);
+                Common.OnPaintOut(dc, new Size(Width, Height), outCount);
             }
         }
 

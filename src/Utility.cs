@@ -29,17 +29,17 @@ namespace GALRALIX.XBPM.Design.Wpf
 			doc.LoadXml(xml);
 			// Every main item's result goes to the endNodeName entity in document order. docResult
 			// takes only the last item's result, and only if that item has one.
-			XmlNodeList itemList = doc.SelectNodes("//main//item");
+			XmlNodeList mainItemList = doc.SelectNodes("//main//item");
 
 			string result;
-			for (int i = 0; i < itemList.Count; i++)
+			for (int i = 0; i < mainItemList.Count; i++)
 			{
-				XmlNode node = itemList[i];
+				XmlNode node = mainItemList[i];
 				if (node.Attributes["result"] != null)
 				{
 					result = node.Attributes["result"].Value;
 					//添加到文档
-					if (i == itemList.Count - 1)
+					if (i == mainItemList.Count - 1)
 					{
 						docResult = result;
 					}
@@ -60,11 +60,11 @@ namespace GALRALIX.XBPM.Design.Wpf
 
 			// Detail items go to the entity named by their own name; items missing a name or a
 			// result are skipped.
-			XmlNodeList itemList1 = doc.SelectNodes("//detail//item");
+			XmlNodeList detailItemList = doc.SelectNodes("//detail//item");
 
-			for (int i = 0; i < itemList1.Count; i++)
+			for (int i = 0; i < detailItemList.Count; i++)
 			{
-				XmlNode node = itemList1[i];
+				XmlNode node = detailItemList[i];
 				if (node.Attributes["name"] != null && node.Attributes["result"] != null)
 				{
 					string nodeName = node.Attributes["name"].Value;
@@ -182,10 +182,10 @@ namespace GALRALIX.XBPM.Design.Wpf
 			string result = "";
 			// Takes the first end element under activities; gives "" when there is none or it has
 			// no name.
-			XmlNode enNode = doc.SelectSingleNode("process//activities//end");
-			if (enNode != null)
+			XmlNode endNode = doc.SelectSingleNode("process//activities//end");
+			if (endNode != null)
 			{
-				return GetNodeName(enNode); 
+				return GetNodeName(endNode); 
 			}
 			return result;
 		}

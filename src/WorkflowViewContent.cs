@@ -123,10 +123,10 @@ namespace GALRALIX.XBPM.Design.Wpf
                 ProcessResult = processResult;
                 #endregion
 
-                XmlNode activitysNode = pdlDoc.SelectSingleNode("process//activities");
-                for (int k = 0; k < activitysNode.ChildNodes.Count; k++)
+                XmlNode activitiesNode = pdlDoc.SelectSingleNode("process//activities");
+                for (int k = 0; k < activitiesNode.ChildNodes.Count; k++)
                 {
-                    XmlNode activityNode = activitysNode.ChildNodes[k];
+                    XmlNode activityNode = activitiesNode.ChildNodes[k];
                     string name = Utility.GetNodeName(activityNode);
                     System.Drawing.Point point = Utility.GetNodeLocation(activityNode);
 
@@ -168,13 +168,13 @@ namespace GALRALIX.XBPM.Design.Wpf
                         case "decision":
                             int decisionCount = 0;
                             string transferToDecision = Utility.GetDecisionTransferTo(activityNode, ref decisionCount);
-                            DecisionNode decisionnControl = new DecisionNode();
-                            decisionnControl.Name = name;
-                            decisionnControl.Margin = new Thickness(point.X, point.Y, 0, 0);
-                            decisionnControl.Count = decisionCount;
-                            decisionnControl.TransferTo = transferToDecision;
-                            decisionnControl.InstanceResults = instanceResults;
-                            Children.Add(decisionnControl);
+                            DecisionNode decisionControl = new DecisionNode();
+                            decisionControl.Name = name;
+                            decisionControl.Margin = new Thickness(point.X, point.Y, 0, 0);
+                            decisionControl.Count = decisionCount;
+                            decisionControl.TransferTo = transferToDecision;
+                            decisionControl.InstanceResults = instanceResults;
+                            Children.Add(decisionControl);
                             break;
 
                         case "sequence":
