@@ -75,9 +75,8 @@ namespace GALRALIX.XBPM.Design.Wpf
 			// ignored here.
 			if (InstanceResults.Count > 0)
 			{
-				int inCount, outCount;
-				inCount = 0;
-				outCount = 0;
+				int inCount = 0;
+				int outCount = 0;
 				for (int i = 0; i < InstanceResults.Count; i++)
 				{
 					if (InstanceResults[i].ToLower() == "init")

@@ -117,8 +117,7 @@ namespace GALRALIX.XBPM.Design.Wpf
         {
             get
             {
-                SolidColorBrush b = new SolidColorBrush(Color.FromRgb(0, 100, 0));
-                return b;
+                return new SolidColorBrush(Color.FromRgb(0, 100, 0));
             }
         }
 

@@ -179,7 +179,6 @@ namespace GALRALIX.XBPM.Design.Wpf
 		/// <returns></returns>
 		internal static string FindEndStateName(XmlDocument doc)
 		{
-			string result = "";
 			// Takes the first end element under activities; gives "" when there is none or it has
 			// no name.
 			XmlNode endNode = doc.SelectSingleNode("process//activities//end");
@@ -187,7 +186,7 @@ namespace GALRALIX.XBPM.Design.Wpf
 			{
 				return GetNodeName(endNode); 
 			}
-			return result;
+			return "";
 		}
 
 		#endregion
